@@ -178,7 +178,7 @@ public class MainMenuBtns : MonoBehaviour {
 				
 						if (Application.loadedLevel == 2 || Application.loadedLevel == 4) {
 					
-								if (ImprintMenu.menuPos > -(2 * Screen.height / 9 + Screen.height / 18 + 30)) {
+								if (MainMenuMenu.menuPos > -(2 * Screen.height / 9 + Screen.height / 18 + 30)) {
 
 										if (Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown) {
 												Application.LoadLevel ("mm_portrait");
@@ -187,7 +187,7 @@ public class MainMenuBtns : MonoBehaviour {
 										}
 								} else {
 					
-										ImprintMenu.goDown = true;
+										MainMenuMenu.goDown = true;
 								}
 						}
 				}
@@ -311,7 +311,7 @@ public class MainMenuBtns : MonoBehaviour {
 						PlayerPrefs.SetInt ("Mode", 1);//Auto flip or choice
 				}
 
-				if (name == "BackBtn" && !ImprintMenu.menuIsUp) {	
+				if (name == "BackBtn" && !MainMenuMenu.menuIsUp) {	
 
 						onClick ("BackBtnText");
 			
@@ -326,7 +326,7 @@ public class MainMenuBtns : MonoBehaviour {
 
 				if (name == "ImprintText" && !MainMenuMenu.menuIsUp) {
 
-						ImprintMenu.menuPos = 0;
+						MainMenuMenu.menuPos = 0;
 
 				if (Screen.orientation == ScreenOrientation.Landscape || Screen.orientation == ScreenOrientation.LandscapeRight) {	
 
@@ -437,7 +437,7 @@ public class MainMenuBtns : MonoBehaviour {
 			
 						onClickUp ("PlayBtnText");
 				}
-				if (name == "BackBtn" && !ImprintMenu.menuIsUp) {
+				if (name == "BackBtn" && !MainMenuMenu.menuIsUp) {
 			
 						onClickUp ("BackBtnText");
 				}
