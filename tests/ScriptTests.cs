@@ -1,9 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-
-[assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Jobs 18 to 23: the scripts that no level of the app holds, on objects of a small level, as a
 // scene would hold them.
@@ -67,9 +66,8 @@ public class ScriptTests
 		parent.AddComponent<CombineChildren> ();
 		Frame ();
 		Assert.All (children, c => Assert.False (c.enabled));
-		GameObject combined = GameObject.Find ("Combined mesh");
+		Transform combined = parent.transform.Cast<Transform> ().Single (t => t.name == "Combined mesh" && t.renderer.sharedMaterials[0] == a);
 		Mesh mesh = combined.GetComponent<MeshFilter> ().mesh;
-		Assert.Same (a, combined.renderer.sharedMaterials[0]);
 		Assert.Equal (new[] { 1f, 1f, 3f, 3f }, System.Array.ConvertAll (mesh.vertices, v => v.x));
 		Assert.Equal (new[] { 0, 1, 1, 2, 3, 3 }, mesh.triangles);
 

@@ -1,0 +1,71 @@
+using System.Linq;
+using Xunit;
+
+// Jobs 9 to 17: the card levels, through the player.
+public class CardTests
+{
+	const string Play = "click PlayBtn;wait 1.5;";
+
+	[Fact]
+	public void AFreshDeckCountsFiftyFadesTheMessageAndShowsTheTip ()
+	{
+		string output = App.Run (Play + "show;wait 8;show");
+		App.Shows (output, "counter (0.5, 0.95, 0) \"1/50\"", "message (0.5, 0.92, 0) \"Tap a card to flip it\" alpha 1",
+			"message (0.5, 0.92, 0) \"Tap a card to flip it\" alpha 0\ntip (0.5, 0.3, 0) \"Swipe to see the next card\" alpha 1");
+	}
+
+	[Fact]
+	public void SwipingMovesThroughTheDeckToTheLastCard ()
+	{
+		string folder = App.Folder ();
+		string output = App.Run (Play + "drag -300;wait 3;show", folder);
+		App.Shows (output, "counter (0.5, 0.95, 0) \"2/50\"", "scroll/3/QuadFront (8, 0, 0) mat3a 003_front");
+		Assert.DoesNotContain ("vibrate", output);
+		Assert.Contains ("\"Last\":2", App.Prefs (folder));
+
+		output = App.Run (Play + "drag 300;wait 2;" + string.Concat (Enumerable.Repeat ("drag -600;wait 2;", 26)) + "show");
+		App.Shows (output, "vibrate 80\n", "counter (0.5, 0.95, 0) \"50/50\"", "\"Shake your phone to mix cards\"", "scroll/50/QuadFront (0, 0, 0)");
+		Assert.Equal (2, output.Split ("vibrate").Length - 1);
+	}
+
+	[Fact]
+	public void ShakingShufflesTheDeckAndAShortShakeAsksForMore ()
+	{
+		string folder = App.Folder ();
+		string output = App.Run (Play + "shake 0.05;wait 1.5;show;shake 0.5;show;wait 2.5;show;key Menu", folder);
+		App.Shows (output, "\"Shake some more to mix\"", "particles (0, 0, 0) rate 3", "1/QuadFront (0, ", "particles (0, 0, 0) rate 0");
+		Assert.Equal ("1", App.Card (output, "(0, 0, 0) mat2a"));
+		Assert.DoesNotContain ("\"1 2 3 4 5 6 7 8 9 10 ", App.Prefs (folder));
+	}
+
+	[Fact]
+	public void TheDictionaryButtonOpensTheCardsPageInTheLanguagesDictionary ()
+	{
+		App.Shows (App.Run (Play + "click www;drag -300;wait 3;click www"), "url http://dictionary.flashdict.example/\n",
+			"url http://dictionary.flashdict.example/chinese-english/translation-你好\n");
+		App.Shows (App.Run (Play + "drag -300;wait 3;click www", lang: "de_DE.UTF-8"), "url http://woerterbuch.flashdict.example/chinesisch-deutsch/bedeutung-你好\n");
+	}
+
+	[Fact]
+	public void TheMenuKeySlidesTheCardMenuWithItsButtons ()
+	{
+		string output = App.Run (Play + "key Menu;wait 0.8;button Background;show;button Restart;wait 0.3;show;key Menu;wait 0.8;button Main menu;wait 0.2");
+		App.Shows (output, "bg (0, 0, 5) bg bg2", "level 1 cards\nlevel 1 cards, portrait", "\"All cards have been reset\"", "level 3 mm_portrait\n");
+		Assert.EndsWith ("quit\n", App.Run (Play + "key Menu;wait 0.8;button Quit;wait 0.2"));
+	}
+
+	[Fact]
+	public void BackSavesTheDeckAndReturnsOrSlidesTheMenuDown ()
+	{
+		string folder = App.Folder ();
+		string output = App.Run (Play + "key Menu;wait 0.8;key Escape;wait 0.8;show;key Escape;wait 0.2", folder);
+		Assert.DoesNotContain ("box", output);
+		App.Shows (output, "level 1 cards, portrait", "level 3 mm_portrait\n");
+		Assert.Contains ("\"SaveNames\":\"1 2 3", App.Prefs (folder));
+		foreach (string key in new[] { "Menu", "Home" }) {
+			folder = App.Folder ();
+			App.Run (Play + "key " + key, folder);
+			Assert.Contains ("\"CardsUp\":50", App.Prefs (folder));
+		}
+	}
+}
