@@ -187,7 +187,7 @@ public class Ahh : MonoBehaviour
 
     }
     public static bool wwwClicked;
-    public static string linkPrefix = "http://dictionary.flashdict.example/chinese-english/translation-";
+    public string linkPrefix = "http://dictionary.flashdict.example/chinese-english/translation-";
 	
 	string[] testSave;
 	

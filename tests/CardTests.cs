@@ -43,7 +43,9 @@ public class CardTests
 	{
 		App.Shows (App.Run (Play + "click www;drag -300;wait 3;click www"), "url http://dictionary.flashdict.example/\n",
 			"url http://dictionary.flashdict.example/chinese-english/translation-你好\n");
-		App.Shows (App.Run (Play + "drag -300;wait 3;click www", lang: "de_DE.UTF-8"), "url http://woerterbuch.flashdict.example/chinesisch-deutsch/bedeutung-你好\n");
+		// Once the language is changed, the deck of that language opens its own dictionary.
+		string output = App.Run (Play + "drag -300;wait 3;click www;key Escape;wait 0.2;key Menu;wait 0.6;button EN;wait 0.6;" + Play + "drag -300;wait 3;click www", lang: "de_DE.UTF-8");
+		App.Shows (output, "url http://woerterbuch.flashdict.example/chinesisch-deutsch/bedeutung-你好\n", "level 1 cards\nurl http://dictionary.flashdict.example/chinese-english/translation-你好\n");
 	}
 
 	[Fact]
