@@ -673,6 +673,7 @@ public class Ahh : MonoBehaviour
         {
             screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
             offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
+            startPos = transform.position.x;
         }
 		if(Input.touchCount > 1) 
 		{
