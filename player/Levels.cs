@@ -142,6 +142,7 @@ static class Levels
 		Make ("shake", 0, 0).AddComponent<Shake2> ();
 		Shown (Make ("www", 0, 0), Material ("www")).AddComponent<WWWButton> ();
 		Shown (Make ("undo", 100, 100), Material ("undo")).AddComponent<UndoButton> ();
+		Shown (Make ("delete", -1.5f, -2.5f, -1), Material ("delete")).AddComponent<DeleteButton> ();
 		ImportLinks links = Make ("links", 0, 0).AddComponent<ImportLinks> ();
 		links.links = new TextAsset { text = File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "links.txt")) };
 	}

@@ -43,6 +43,59 @@ public class CubeRotate : MonoBehaviour {
 		if (Mathf.Abs (camera1.transform.position.x - transform.position.x) < 3f) {
 			Swipe.current = int.Parse (gameObject.name);
 		}
+
+		timerForDT += Time.deltaTime;
+
+		// Flip: once the double-tap window has passed, turns by what rotatePls holds, 9 degrees a
+		// frame, and ends on a multiple of 180.
+		if (tapped && timerForDT > .3) {
+			busy = true;
+			if (rotatePls > 9) {
+				transform.Rotate (0, 9, 0);
+				rotatePls -= 9;
+			}else{
+				transform.localEulerAngles = new Vector3 (0, Mathf.Round ((transform.localEulerAngles.y + rotatePls) / 180) * 180 % 360, 0);
+				rotatePls = 0;
+				tapped = false;
+				busy = false;
+			}
+		}
+
+		// Zoom: in to 36 (24 in landscape), out to 60 (45); going in, the tapped point moves to
+		// the middle.
+		if (zoomIn) {
+			float zoomEnd;
+			if (Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown) {
+				zoomEnd = zoomIndex < 0 ? 36 : 60;
+			}else{
+				zoomEnd = zoomIndex < 0 ? 24 : 45;
+			}
+			Camera.main.fieldOfView += zoomIndex;
+			if (moveAfterTap) {
+				all.transform.position = Vector3.MoveTowards (all.transform.position, new Vector3 (helpForTap.x, all.transform.position.y, all.transform.position.z), 30 * Time.deltaTime);
+			}
+			if ((zoomIndex < 0 && Camera.main.fieldOfView <= zoomEnd) || (zoomIndex > 0 && Camera.main.fieldOfView >= zoomEnd)) {
+				Camera.main.fieldOfView = zoomEnd;
+				zoomIn = false;
+				moveAfterTap = false;
+				Ahh.allowed = true;
+			}
+		}
+
+		// Delete: the current card takes the delete icon's tap. A second tap while it dissolves
+		// removes it at once.
+		if (deleteIconClicked && Swipe.current == int.Parse (gameObject.name)) {
+			deleteIconClicked = false;
+			if (Ahh.clicked) {
+				Ahh.clicked2 = true;
+			}else{
+				helpForDissolve = gameObject;
+				foreach (Transform child in helpForDissolve.transform) {
+					child.renderer.material = ahh.m_Mat;
+				}
+				Ahh.clicked = true;
+			}
+		}
 	}
 	
 	void OnMouseDown (){

@@ -29,6 +29,33 @@ public class CardTests
 	}
 
 	[Fact]
+	public void TappingACardFlipsItAndTappingAgainTurnsItBack ()
+	{
+		string output = App.Run (Play + "click 1;wait 1;show;drag -300;wait 3;click 2;wait 1;show;click 2;wait 1;show");
+		App.Shows (output, "scroll/1/QuadFront (0, 0, 0) rot 180 mat2a 001_front", "counter (0.5, 0.95, 0) \"2/50\"",
+			"scroll/2/QuadFront (0, 0, 0) rot 180 mat2a", "scroll/2/QuadFront (0, 0, 0) mat2a");
+	}
+
+	[Fact]
+	public void DoubleTapsAndPinchesZoomWithinBoundsAndANewCardZoomsOut ()
+	{
+		string output = App.Run (Play + "click 1;click 1;wait 1;show;click 1;click 1;wait 1;show;pinch 150;show;pinch -180;show;click 1;click 1;wait 1;show;drag -400;drag -400;wait 3;show");
+		string[] fovs = System.Text.RegularExpressions.Regex.Matches (output, @"fov (\d+)").Select (m => m.Groups[1].Value).ToArray ();
+		Assert.Equal (new[] { "36", "60", "36", "72", "36", "60" }, fovs);
+		Assert.DoesNotContain ("rot", output);
+	}
+
+	[Fact]
+	public void TheDeleteIconRemovesTheCardAndUndoBringsItBack ()
+	{
+		string output = App.Run (Play + "click delete;wait 1;show;click delete;wait 1.5;show;click undo;wait 3;show");
+		App.Shows (output, "counter (0.5, 0.95, 0) \"1/50\"", "scroll/1/QuadFront (0, 0, 0) m_Mat",
+			"counter (0.5, 0.95, 0) \"1/49\"", "undo (0, 0.07, -5)", "scroll/2/QuadFront (0, 0, 0) mat2a");
+		Assert.Equal ("1", App.Card (output, "(0, 0, 0) mat2a"));
+		App.Shows (output.Substring (output.LastIndexOf ("fov")), "\"1/50\"", "undo (100, 100, 0)", "scroll/2/QuadFront (8, 0, 0) mat3a");
+	}
+
+	[Fact]
 	public void ShakingShufflesTheDeckAndAShortShakeAsksForMore ()
 	{
 		string folder = App.Folder ();
