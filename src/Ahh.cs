@@ -446,7 +446,7 @@ public class Ahh : MonoBehaviour
                 clone.transform.parent = transform;
                 clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8, 0, 0);
                 clone.name = namesAr[Swipe.current2].ToString();
-                if ((deletedCardsPositionsInt - 1) * -8 != -totalUp * 8) {
+                if (deletedCardsPositionsInt < totalUp) {
                     clone = Instantiate(example, new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0), example.transform.rotation) as GameObject;
                     clone.transform.parent = transform;
                     clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0);
@@ -465,7 +465,7 @@ public class Ahh : MonoBehaviour
                 {
                     if (!isItDone) {
                         isItDone = true;
-                        if (Swipe.current2 != totalUp) {
+                        if (Swipe.current2 != totalUp + 1) {
                             undoObj1 = GameObject.Find (namesAr [Swipe.current2].ToString ());
                         }
                         goTo = 8;
@@ -497,7 +497,7 @@ public class Ahh : MonoBehaviour
                     {
                         undoObj1.transform.position = Vector3.MoveTowards(undoObj1.transform.position, new Vector3(goTo, 0, 0), 15 * Time.deltaTime);
                     }                               
-                    if (Swipe.current2 != totalUp)
+                    if (Swipe.current2 != totalUp && Swipe.current2 != totalUp - 1)
                         undoObj2.transform.position = new Vector3(undoObj1.transform.position.x + 8, 0, 0);
                     if (cloneUndo.transform.position.y == 0)
                     {
@@ -518,6 +518,7 @@ public class Ahh : MonoBehaviour
                         isItDone = false;
                         undoFixSpeed = 160;
                         PlayerPrefs.SetInt("CardsUp", totalUp);
+                        PlayerPrefs.SetString("SaveNames", string.Join(" ", Array.ConvertAll(namesAr, n => n.ToString()), 1, totalUp));
                     }
                 }
             }
@@ -564,6 +565,8 @@ public class Ahh : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("PlayedAlready",1);
 			PlayerPrefs.SetInt("Last",Swipe.current2);
+			PlayerPrefs.SetString("SaveNames", string.Join(" ", Array.ConvertAll(namesAr, n => n.ToString()), 1, totalUp));
+			PlayerPrefs.SetInt("CardsUp", totalUp);
 		}
 		if(zoomOut)
 		{
@@ -620,6 +623,7 @@ public class Ahh : MonoBehaviour
 				totalUp --;
                 PlayerPrefs.SetInt("CardsUp", totalUp);
                 PlayerPrefs.SetInt("PlayedAlready", 1);
+				Min = (totalUp - 1)*-8 - 4;
 				if(transform.position.x < Min) 
 				{
                     transform.position = new Vector3(Min + 0.1f, 0, 0);
@@ -630,6 +634,7 @@ public class Ahh : MonoBehaviour
 				{
 					namesAr[i - 1] = namesAr[i];
 				}
+				PlayerPrefs.SetString("SaveNames", string.Join(" ", Array.ConvertAll(namesAr, n => n.ToString()), 1, totalUp));
 				
 				if(Swipe.current2 != totalUp && Swipe.current2 != totalUp + 1) 
 				{

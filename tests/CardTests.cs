@@ -53,6 +53,13 @@ public class CardTests
 			"counter (0.5, 0.95, 0) \"1/49\"", "undo (0, 0.07, -5)", "scroll/2/QuadFront (0, 0, 0) mat2a");
 		Assert.Equal ("1", App.Card (output, "(0, 0, 0) mat2a"));
 		App.Shows (output.Substring (output.LastIndexOf ("fov")), "\"1/50\"", "undo (100, 100, 0)", "scroll/2/QuadFront (8, 0, 0) mat3a");
+		// The last card, deleted while zoomed in: the view goes back to the new last card.
+		output = App.Run ("click ContinueBtn;wait 1.5;click 50;click 50;wait 1;click delete;click delete;wait 3;show", Deck (50));
+		App.Shows (output, "\"49/49\"", "scroll/49/QuadFront (0, 0, 0) mat2a");
+		// The second to last card, brought back from far away: no stray card, and the last card moves on.
+		output = App.Run ("click ContinueBtn;wait 1.5;click delete;click delete;wait 1;" + string.Concat (Enumerable.Repeat ("drag 600;wait 1;", 9)) + "click undo;wait 0.05;show;wait 5;show", Deck (49));
+		Assert.DoesNotContain ("paperMat", output);
+		App.Shows (output, "scroll/50/QuadFront (0, 0, 0) mat2a", "\"49/50\"", "scroll/49/QuadFront (0, 0, 0) mat2a", "scroll/50/QuadFront (8, 0, 0) mat3a");
 	}
 
 	[Fact]
@@ -83,6 +90,15 @@ public class CardTests
 		Assert.EndsWith ("quit\n", App.Run (Play + "key Menu;wait 0.8;button Quit;wait 0.2"));
 	}
 
+	// A folder whose saved deck, in order, is at card LAST.
+	static string Deck (int last)
+	{
+		string folder = App.Folder ();
+		System.IO.File.WriteAllText (System.IO.Path.Combine (folder, "PlayerPrefs.txt"), "{\"PlayedAlready\":1,\"Last\":" + last
+			+ ",\"CardsUp\":50,\"SaveNames\":\"" + string.Join (" ", Enumerable.Range (1, 50)) + "\"}");
+		return folder;
+	}
+
 	[Fact]
 	public void BackSavesTheDeckAndReturnsOrSlidesTheMenuDown ()
 	{
@@ -90,11 +106,11 @@ public class CardTests
 		string output = App.Run (Play + "key Menu;wait 0.8;key Escape;wait 0.8;show;key Escape;wait 0.2", folder);
 		Assert.DoesNotContain ("box", output);
 		App.Shows (output, "level 1 cards, portrait", "level 3 mm_portrait\n");
-		Assert.Contains ("\"SaveNames\":\"1 2 3", App.Prefs (folder));
-		foreach (string key in new[] { "Menu", "Home" }) {
+		// A shuffle moves to no other card, so only these keys save its order.
+		foreach (string key in new[] { "Escape", "Menu", "Home" }) {
 			folder = App.Folder ();
-			App.Run (Play + "key " + key, folder);
-			Assert.Contains ("\"CardsUp\":50", App.Prefs (folder));
+			App.Run (Play + "shake 0.5;wait 2.5;key " + key, folder);
+			Assert.DoesNotContain ("\"1 2 3 4 5 6 7 8 9 10 ", App.Prefs (folder));
 		}
 	}
 }

@@ -32,6 +32,15 @@ public class MainMenuTests
 		Assert.Contains ("counter (0.5, 0.95, 0) \"2/50\"", continued);
 		foreach (string place in new[] { "(-8, 0, 0) mat1a", "(0, 0, 0) mat2a", "(8, 0, 0) mat3a" })
 			Assert.Equal (App.Card (played, place), App.Card (continued, place));
+		// A deck left without Back (the app stopped) resumes too, with a deleted card gone and an undone one back.
+		const string delete = "click delete;click delete;wait 2";
+		foreach (var (steps, counter, card) in new[] { ("", "2/50", "2"), (delete, "2/49", "3"), (delete + ";click undo;wait 3", "2/50", "2") }) {
+			folder = App.Folder ();
+			App.Run ("click PlayBtn;wait 1.5;drag -300;wait 3;" + steps, folder);
+			continued = App.Run ("click ContinueBtn;wait 1;show", folder);
+			Assert.Contains ("\"" + counter + "\"", continued);
+			Assert.Equal (card, App.Card (continued, "(0, 0, 0) mat2a"));
+		}
 	}
 
 	[Fact]
