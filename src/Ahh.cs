@@ -442,18 +442,20 @@ public class Ahh : MonoBehaviour
                     clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8 - 8, 0, 0);
                     clone.name = namesAr[Swipe.current2 - 1].ToString();
                 }
-				clone = Instantiate(example, new Vector3((deletedCardsPositionsInt-1)*8, 0, 0), example.transform.rotation) as GameObject;
-                clone.transform.parent = transform;
-                clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8, 0, 0);
-                clone.name = namesAr[Swipe.current2].ToString();
-                if (deletedCardsPositionsInt < totalUp) {
-                    clone = Instantiate(example, new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0), example.transform.rotation) as GameObject;
+                if (deletedCardsPositionsInt <= totalUp) {
+                    clone = Instantiate(example, new Vector3((deletedCardsPositionsInt-1)*8, 0, 0), example.transform.rotation) as GameObject;
                     clone.transform.parent = transform;
-                    clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0);
-                    clone.name = namesAr[Swipe.current2 + 1].ToString();
+                    clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8, 0, 0);
+                    clone.name = namesAr[Swipe.current2].ToString();
+                    if (deletedCardsPositionsInt < totalUp) {
+                        clone = Instantiate(example, new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0), example.transform.rotation) as GameObject;
+                        clone.transform.parent = transform;
+                        clone.transform.localPosition = new Vector3((deletedCardsPositionsInt - 1) * 8 + 8, 0, 0);
+                        clone.name = namesAr[Swipe.current2 + 1].ToString();
+                    }
+
+                    SetMaterials();
                 }
-				
-                SetMaterials();
             }
 			
             if (transform.position.x == (deletedCardsPositionsInt - 1) * -8) 

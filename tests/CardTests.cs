@@ -57,9 +57,13 @@ public class CardTests
 		output = App.Run ("click ContinueBtn;wait 1.5;click 50;click 50;wait 1;click delete;click delete;wait 3;show", Deck (50));
 		App.Shows (output, "\"49/49\"", "scroll/49/QuadFront (0, 0, 0) mat2a");
 		// The second to last card, brought back from far away: no stray card, and the last card moves on.
-		output = App.Run ("click ContinueBtn;wait 1.5;click delete;click delete;wait 1;" + string.Concat (Enumerable.Repeat ("drag 600;wait 1;", 9)) + "click undo;wait 0.05;show;wait 5;show", Deck (49));
+		string farUndo = "click ContinueBtn;wait 1.5;click delete;click delete;wait 1;" + string.Concat (Enumerable.Repeat ("drag 600;wait 1;", 9)) + "click undo;wait 0.05;show;wait 5;show";
+		output = App.Run (farUndo, Deck (49));
 		Assert.DoesNotContain ("paperMat", output);
 		App.Shows (output, "scroll/50/QuadFront (0, 0, 0) mat2a", "\"49/50\"", "scroll/49/QuadFront (0, 0, 0) mat2a", "scroll/50/QuadFront (8, 0, 0) mat3a");
+		// The last card, brought back from far away, comes back with its face.
+		output = App.Run (farUndo, Deck (50));
+		App.Shows (output.Substring (output.LastIndexOf ("fov")), "\"50/50\"", "scroll/50/QuadFront (0, 0, 0) mat2a 050_front");
 	}
 
 	[Fact]
