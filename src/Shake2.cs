@@ -11,9 +11,9 @@ public class Shake2 : MonoBehaviour {
 	private Vector3 lowPassValue = Vector3.zero;
 	private Vector3 acceleration;
 	private Vector3 deltaAcceleration;
-	private float help1;
-	private float help2;
-	private bool helpBool;
+	private float shakeCount;
+	private float shakeTimeLeft;
+	private bool isShaking;
 	
 	void Start(){
 		shakeDetectionThreshold *= shakeDetectionThreshold;
@@ -30,11 +30,11 @@ public class Shake2 : MonoBehaviour {
 		// Subtracting the filtered acceleration from the current values yields the high pass filter
 		deltaAcceleration = acceleration - lowPassValue;
 		
-		help2-= Time.deltaTime;
+		shakeTimeLeft-= Time.deltaTime;
 
-		if (help2 <= 0f) {
-			help1 = 0;
-				} else if(help2 <=.05f && help1 < 5f){
+		if (shakeTimeLeft <= 0f) {
+			shakeCount = 0;
+				} else if(shakeTimeLeft <=.05f && shakeCount < 5f){
 			Swipe.changeMessage = true;
 			if (PlayerPrefs.GetString ("Language") == "German") {
 				Swipe.message = "Zum Mischen länger schütteln";
@@ -47,11 +47,11 @@ public class Shake2 : MonoBehaviour {
 			}
 		}
 
-		if (help1 >= 5f) {
-			helpBool = true;
+		if (shakeCount >= 5f) {
+			isShaking = true;
 			Ahh.startShake = true;
 		}else {
-			helpBool = false;
+			isShaking = false;
 			if(Ahh.startShake){
 				Ahh.stopShake = true;
 			} else{
@@ -62,8 +62,8 @@ public class Shake2 : MonoBehaviour {
 
 		// Perform the tests
 		if (deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold || Input.GetKeyDown (KeyCode.T)) {
-			help1 += 1f;
-			help2 = 1f;
+			shakeCount += 1f;
+			shakeTimeLeft = 1f;
 		}
 	}
 }
