@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MainMenuBtns : MonoBehaviour {
 	
-		private int i;
+		private int framesToQuit;
 	
 
 		public Texture downBtn;
@@ -135,7 +135,7 @@ public class MainMenuBtns : MonoBehaviour {
 				{
 					menuQuit = false;
 					AndroidDialogAndToastBinding.instance.toastLong (quitMessage);
-					i = 10;
+					framesToQuit = 10;
 				}
 
 				if ((Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown) && Application.loadedLevel == 0) {
@@ -167,7 +167,7 @@ public class MainMenuBtns : MonoBehaviour {
 
 										
 										AndroidDialogAndToastBinding.instance.toastLong (quitMessage);
-										i = 10;
+										framesToQuit = 10;
 
 								} else {
 					
@@ -192,9 +192,9 @@ public class MainMenuBtns : MonoBehaviour {
 						}
 				}
 
-				if (i > 0) {
-						i--;
-						if (i == 0) {
+				if (framesToQuit > 0) {
+						framesToQuit--;
+						if (framesToQuit == 0) {
 				
 								Application.Quit ();
 						}
@@ -420,7 +420,7 @@ public class MainMenuBtns : MonoBehaviour {
 						onClick ("QuitBtnText");
 
 						AndroidDialogAndToastBinding.instance.toastLong (quitMessage);
-						i = 10;
+						framesToQuit = 10;
 
 
 				}
