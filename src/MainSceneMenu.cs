@@ -8,7 +8,7 @@ public class MainSceneMenu : MonoBehaviour {
 	public static bool menuIsUp = false;
 	private GUIStyle customButton;
 	private GUIStyle customMenu;
-	private string undoT;
+	private string backgroundT;
 	private string resetT;
 	private string mainT;
 	private string quitT;
@@ -18,22 +18,22 @@ public class MainSceneMenu : MonoBehaviour {
 
 	void OnGUI() {
 		if (PlayerPrefs.GetString ("Language") == "German") {
-			undoT = "Hintergrund";
+			backgroundT = "Hintergrund";
 			resetT = "Neu starten";
 			mainT = "Hauptmenü";
 			quitT = "Beenden";
 		} else if (PlayerPrefs.GetString ("Language") == "Spanish") {
-			undoT = "Fondo";
+			backgroundT = "Fondo";
 			resetT = "Reiniciar";
 			mainT = "Menú principal";
 			quitT = "Salir";
 		} else if (PlayerPrefs.GetString ("Language") == "French") {
-			undoT = "Fond";
+			backgroundT = "Fond";
 			resetT = "Redémarrer";
 			mainT = "Menu principal";
 			quitT = "Quitter";
 		} else {
-			undoT = "Background";
+			backgroundT = "Background";
 			resetT = "Restart";
 			mainT = "Main menu";
 			quitT = "Quit";
@@ -45,7 +45,7 @@ public class MainSceneMenu : MonoBehaviour {
 		customMenu.fontSize = Screen.height / 22;
 		GUI.Box(new Rect (20, Screen.height + 10 + menuPos, Screen.width - 40, 5 * Screen.height / 9 + 30), string.Empty, customMenu);
 
-		if(GUI.Button(new Rect(30, Screen.height + 40 + menuPos, Screen.width - 60, Screen.height/9), undoT, customButton)) {
+		if(GUI.Button(new Rect(30, Screen.height + 40 + menuPos, Screen.width - 60, Screen.height/9), backgroundT, customButton)) {
 			counter++;
 			if (counter == bgArray.Length){
 				counter = 0;
