@@ -423,7 +423,7 @@ public class Ahh : MonoBehaviour
                 //this part removes current 3 cards
                 foreach (Transform child in transform) {
 
-                    help2 = GameObject.Find (child.name.ToString ());
+                    help2 = GameObject.Find (child.name);
                     Destroy (help2);
                 }
 
